@@ -222,7 +222,7 @@ namespace TCSConfigurator.UI
             | System.Windows.Forms.AnchorStyles.Right)));
             this.plot1.Location = new System.Drawing.Point(384, 48);
             this.plot1.Name = "plot1";
-            this.plot1.Size = new System.Drawing.Size(804, 580);
+            this.plot1.Size = new System.Drawing.Size(754, 580);
             this.plot1.TabIndex = 15;
             this.plot1.EnableLogChanged += new System.EventHandler(this.plot1_EnableLogChanged);
             // 
@@ -230,7 +230,7 @@ namespace TCSConfigurator.UI
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1200, 640);
+            this.ClientSize = new System.Drawing.Size(1150, 640);
             this.Controls.Add(this.plot1);
             this.Controls.Add(this.buttonCopyWheels);
             this.Controls.Add(this.groupBoxRR);
