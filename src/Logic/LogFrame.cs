@@ -143,9 +143,8 @@ namespace TCSConfigurator.Logic
         {
             get
             {
-                // This tests the static LogVersion, which is 101, not the version the frame was
-                // read with. The result is always the byte value.
-                if (LogVersion >= 101)
+                // Frames older than version 101 have no injector bytes.
+                if (logVersion >= 101)
                 {
                     return ReceivedData[20];
                 }
@@ -159,7 +158,7 @@ namespace TCSConfigurator.Logic
         {
             get
             {
-                if (LogVersion >= 101)
+                if (logVersion >= 101)
                 {
                     return ReceivedData[21];
                 }
@@ -175,6 +174,11 @@ namespace TCSConfigurator.Logic
             set;
         }
 
+        /// <summary>
+        /// The version the frame was read with.
+        /// </summary>
+        private int logVersion = LogVersion;
+
         public LogFrame()
         {
         }
@@ -186,7 +190,7 @@ namespace TCSConfigurator.Logic
 
         public LogFrame(byte[] data, int logVersion = 101)
         {
-            // The logVersion argument is not used here.
+            this.logVersion = logVersion;
             ReceivedData = data.Take(FrameLength).ToArray();
         }
 
