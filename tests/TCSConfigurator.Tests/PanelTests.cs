@@ -32,6 +32,12 @@ namespace TCSConfigurator.Tests
             }
 
             Assert.Equal(sett.GetCurrentSettings(), back.GetCurrentSettings());
+
+            // Slip is shown in whole percent, up to 100.
+            general.Set(new Settings { MinSlipThreshold = 12.8f, MaxSlipThreshold = 150 });
+            general.Get(back);
+            Assert.Equal(12f, back.MinSlipThreshold);
+            Assert.Equal(100f, back.MaxSlipThreshold);
         }
 
         [Fact]
@@ -50,19 +56,6 @@ namespace TCSConfigurator.Tests
                     Assert.Equal(invert, back.InvertClutchLogic);
                 }
             }
-        }
-
-        [Fact]
-        public void SlipIsWholePercentUpToHundred()
-        {
-            GeneralSettings general = new GeneralSettings();
-            general.Set(new Settings { MinSlipThreshold = 12.8f, MaxSlipThreshold = 150 });
-            Settings back = new Settings();
-
-            general.Get(back);
-
-            Assert.Equal(12f, back.MinSlipThreshold);
-            Assert.Equal(100f, back.MaxSlipThreshold);
         }
 
         [Fact]

@@ -42,7 +42,7 @@ namespace TCSConfigurator.Tests
         }
 
         [Fact]
-        public void ByteImageGivesPropertiesAndComesBackUnchanged()
+        public void ByteImageGivesPropertiesAndComesBack()
         {
             byte[] data = DeviceImage();
             Settings sett = new Settings(data);
@@ -64,15 +64,11 @@ namespace TCSConfigurator.Tests
             Assert.Equal(90, sett.MaxRPMFuelCut);
 
             Assert.Equal(data, sett.GetCurrentSettings());
-        }
 
-        [Fact]
-        public void ScaledValuesLoseTheirRemainder()
-        {
-            Settings sett = new Settings(DeviceImage()) { ClutchReleaseDelayTcs = 255, TireWidthFL = 207 };
-
+            // Values stored in steps lose their remainder.
+            sett.ClutchReleaseDelayTcs = 255;
+            sett.TireWidthFL = 207;
             Settings readBack = new Settings(sett.GetCurrentSettings());
-
             Assert.Equal(250, readBack.ClutchReleaseDelayTcs);
             Assert.Equal(205, readBack.TireWidthFL);
         }
