@@ -130,7 +130,6 @@ namespace TCSConfigurator.UI
             // 
             this.generalSettings1.Location = new System.Drawing.Point(12, 48);
             this.generalSettings1.Name = "generalSettings1";
-            this.generalSettings1.Size = new System.Drawing.Size(154, 504);
             this.generalSettings1.TabIndex = 9;
             // 
             // groupBoxFL
@@ -147,7 +146,6 @@ namespace TCSConfigurator.UI
             // 
             this.wheelConfigFL.Location = new System.Drawing.Point(8, 18);
             this.wheelConfigFL.Name = "wheelConfigFL";
-            this.wheelConfigFL.Size = new System.Drawing.Size(172, 79);
             this.wheelConfigFL.TabIndex = 0;
             this.wheelConfigFL.WheelLocation = TCSConfigurator.Logic.WheelLocation.FL;
             // 
@@ -165,7 +163,6 @@ namespace TCSConfigurator.UI
             // 
             this.wheelConfigFR.Location = new System.Drawing.Point(8, 18);
             this.wheelConfigFR.Name = "wheelConfigFR";
-            this.wheelConfigFR.Size = new System.Drawing.Size(172, 79);
             this.wheelConfigFR.TabIndex = 0;
             this.wheelConfigFR.WheelLocation = TCSConfigurator.Logic.WheelLocation.FR;
             // 
@@ -183,7 +180,6 @@ namespace TCSConfigurator.UI
             // 
             this.wheelConfigRL.Location = new System.Drawing.Point(8, 18);
             this.wheelConfigRL.Name = "wheelConfigRL";
-            this.wheelConfigRL.Size = new System.Drawing.Size(172, 79);
             this.wheelConfigRL.TabIndex = 0;
             this.wheelConfigRL.WheelLocation = TCSConfigurator.Logic.WheelLocation.RL;
             // 
@@ -201,7 +197,6 @@ namespace TCSConfigurator.UI
             // 
             this.wheelConfigRR.Location = new System.Drawing.Point(8, 18);
             this.wheelConfigRR.Name = "wheelConfigRR";
-            this.wheelConfigRR.Size = new System.Drawing.Size(172, 79);
             this.wheelConfigRR.TabIndex = 0;
             this.wheelConfigRR.WheelLocation = TCSConfigurator.Logic.WheelLocation.RR;
             // 

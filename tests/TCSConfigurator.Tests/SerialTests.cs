@@ -171,6 +171,24 @@ namespace TCSConfigurator.Tests
             }
         }
 
+        [Fact]
+        public void MainWindowShowsEveryControlOfItsPanels()
+        {
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                foreach (Control panel in Descendants(form).Where(c => c is GeneralSettings || c is WheelConfig))
+                {
+                    // Scaled children must not reach past the panel's right or bottom edge.
+                    foreach (Control child in panel.Controls)
+                    {
+                        Assert.True(child.Right <= panel.ClientSize.Width && child.Bottom <= panel.ClientSize.Height, panel.Name + " cuts off " + child.Name);
+                    }
+                }
+                form.Close();
+            }
+        }
+
         static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
         {
             foreach (Control child in parent.Controls)
