@@ -45,11 +45,11 @@ namespace TCSConfigurator.Logic
                     {
                         int logVersion = reader.ReadInt32();
                         int frameSize = LogFrame.GetFrameSize(logVersion);
-                        byte[] readData = new byte[frameSize];
-                        // Reading stops at the first short read, so a truncated last frame is
-                        // dropped. An unknown version gives a frame size of 0, and then no frames
-                        // are read.
-                        while (reader.Read(readData, 0, frameSize) == frameSize)
+                        byte[] readData;
+                        // ReadBytes comes back short only at the end of the data, so a truncated
+                        // last frame is dropped. An unknown version gives a frame size of 0, and
+                        // then no frames are read.
+                        while (frameSize > 0 && (readData = reader.ReadBytes(frameSize)).Length == frameSize)
                         {
                             AddFrame(new LogFrame(readData, logVersion));
                         }

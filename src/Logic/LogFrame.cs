@@ -196,11 +196,10 @@ namespace TCSConfigurator.Logic
 
         public static LogFrame Create(byte[] data, int logVersion = 101)
         {
-            // Length is checked against the requested version, but the frame is built with the
-            // static LogVersion.
+            // The frame is built with the version its length is checked against.
             if (data.Length == GetFrameSize(logVersion))
             {
-                LogFrame logFrame = new LogFrame(data, LogVersion);
+                LogFrame logFrame = new LogFrame(data, logVersion);
                 Common.DebugMsg("Created log frame " + logFrame.TimeStamp);
                 return logFrame;
             }
@@ -216,7 +215,7 @@ namespace TCSConfigurator.Logic
         public bool Compare(LogFrame other)
         {
             //We should compare our feedback frames on a byte-level, therefore our bool values are equivalent
-            for (int i = 4; i < LogFrame.FrameLength; i++)
+            for (int i = 4; i < this.ReceivedData.Length; i++)
             {
                 if (this.ReceivedData[i] != other.ReceivedData[i])
                 {

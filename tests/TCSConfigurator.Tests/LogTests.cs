@@ -63,15 +63,23 @@ namespace TCSConfigurator.Tests
         [Fact]
         public void VersionHundredLogOpensWithoutInjectorBytes()
         {
-            string path = WriteLog(100, new[] { Frame(20, 0, 1000, 2500), Frame(20, 0, 1250, 2600) });
+            string path = WriteLog(100, new[] { Frame(20, 0, 1000, 2500), Frame(20, 0, 1250, 2600), Frame(20, 0, 1500, 2600) });
 
             Log log = new Log(path);
 
-            Assert.Equal(2, log.Count);
+            Assert.Equal(3, log.Count);
             Assert.Equal(2600, log[1].CurrentRPM);
             Assert.Equal(250, log[1].RelativeTimeFrame);
             Assert.Equal(0, log[1].InjectorsInput);
             Assert.Equal(0, log[1].InjectorsOutput);
+            // Frames that differ only in time compare equal.
+            Assert.True(log[1].Compare(log[2]));
+            Assert.False(log[0].Compare(log[1]));
+            File.Delete(path);
+
+            // A version this program does not know gives no frames.
+            path = WriteLog(99, new[] { Frame(22, 0, 1000, 2500), Frame(22, 0, 1250, 2600) });
+            Assert.Empty(new Log(path));
             File.Delete(path);
         }
 
