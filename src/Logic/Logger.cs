@@ -16,6 +16,7 @@ namespace TCSConfigurator.Logic
         public Queue<LogFrame> frameQueue = new Queue<LogFrame>(frameQueueLength);
         private static Logger logger;
         private Thread loggerThread;
+        private bool closing;
 
         public event EventHandler EnableLoggingChanged;
 
@@ -64,6 +65,13 @@ namespace TCSConfigurator.Logic
             loggerThread.Name = "LoggerThread";
             loggerThread.IsBackground = true;
             loggerThread.Start();
+            // At exit the thread ends its loop and closes the log file, so the last frames and the
+            // compressed footer reach the disk.
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
+            {
+                closing = true;
+                loggerThread.Join();
+            };
         }
 
         private void Run()
@@ -80,7 +88,7 @@ namespace TCSConfigurator.Logic
             FileStream stream = null;
             BinaryWriter writer = null;
 
-            while (true)
+            while (!closing)
             {
                 try
                 {
@@ -158,6 +166,11 @@ namespace TCSConfigurator.Logic
                 catch(Exception)
                 {
                 }
+            }
+
+            if (writer != null)
+            {
+                writer.Close();
             }
         }
     }

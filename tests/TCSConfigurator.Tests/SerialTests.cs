@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -140,6 +141,24 @@ namespace TCSConfigurator.Tests
                 AssertHolds(empty, image);
             }
             Properties.Settings.Default.ComPort = unit.Link;
+        }
+
+        [Fact]
+        public void LogIsClosedWhenTheProgramEndsWhileLogging()
+        {
+            // The tests run from a shadow copy; the program runs from the build folder.
+            string program = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TCSConfigurator.Tests.exe");
+            string folder = Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs")).FullName;
+            string[] before = Directory.GetFiles(folder);
+
+            using (UnitStandIn own = new UnitStandIn())
+            using (Process logging = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1}", program, own.Link)) { UseShellExecute = false }))
+            {
+                logging.WaitForExit();
+            }
+
+            string path = Directory.GetFiles(folder, "*.tcslog").Except(before).Single();
+            Assert.True(new Log(path).Count >= 3);
         }
 
         [Fact]
