@@ -144,6 +144,26 @@ namespace TCSConfigurator.Tests
         }
 
         [Fact]
+        public void UpdateCutOffByAnUnpluggedUnitLeavesTheNextReadWorking()
+        {
+            UnitStandIn unplugged = new UnitStandIn();
+            Properties.Settings.Default.ComPort = unplugged.Link;
+            bool plugged = true;
+
+            Assert.False(SerialManager.UpdateFirmware(Firmware(), (percent, message) =>
+            {
+                if (percent >= 10 && plugged)
+                {
+                    plugged = false;
+                    unplugged.Dispose();
+                }
+            }));
+
+            Properties.Settings.Default.ComPort = unit.Link;
+            Assert.NotNull(SerialManager.ReadSettings());
+        }
+
+        [Fact]
         public void LogIsClosedWhenTheProgramEndsWhileLogging()
         {
             // The tests run from a shadow copy; the program runs from the build folder.

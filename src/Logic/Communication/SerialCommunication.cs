@@ -120,10 +120,10 @@ namespace TCSConfigurator.Logic.Communication
                             // from it.
                             lock (rxBuffer)
                             {
-                                while (SerialPort.BytesToRead > 0)
+                                while (!receiveDirect && SerialPort.BytesToRead > 0)
                                 {
                                     // Reads at most 10 bytes per call; the loop repeats until the
-                                    // port reports nothing left.
+                                    // port reports nothing left or a direct exchange begins.
                                     int count = SerialPort.Read(readBuffer, 0, 10);
                                     for (int i = 0; i < count; i++)
                                     {
@@ -585,15 +585,19 @@ namespace TCSConfigurator.Logic.Communication
             bool success = false;
             if (InitializePort(!flashEmptyDevice))
             {
-                // Stops the receive thread from taking the reply byte out of the port.
-                receiveDirect = true;
+                // Stops the receive thread from taking the reply byte out of the port. Set under its
+                // lock, so a read that passed the check before has ended.
+                lock (rxBuffer)
+                {
+                    receiveDirect = true;
+                }
                 while (tries-- > 0)
                 {
-                    SerialPort.ReadTimeout = timeout;
-                    SerialPort.Write(buffer, 0, buffer.Length);
-                    PrintBuffer(buffer, "Writing: ");
                     try
                     {
+                        SerialPort.ReadTimeout = timeout;
+                        SerialPort.Write(buffer, 0, buffer.Length);
+                        PrintBuffer(buffer, "Writing: ");
                         int returned = SerialPort.ReadByte();
                         if (returned == -1)
                         {
@@ -621,6 +625,7 @@ namespace TCSConfigurator.Logic.Communication
 
         public void Dispose()
         {
+            closing = true;
             try
             {
                 Deinitialize();

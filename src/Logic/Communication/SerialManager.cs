@@ -249,10 +249,12 @@ namespace TCSConfigurator.Logic.Communication
             if (flashEmptyDevice)
             {
                 serial.InitializeLastPort();
-                // Assumes InitializeLastPort opened a port; with no ports present SerialPort is
-                // null here.
-                serial.SerialPort.BaudRate = 115200;
-                useNonStandardSettings = true;
+                // With no ports present SerialPort stays null, and the update fails.
+                if (serial.SerialPort != null)
+                {
+                    serial.SerialPort.BaudRate = 115200;
+                    useNonStandardSettings = true;
+                }
             }
             else if (InitializeSettings())
             {
@@ -371,6 +373,7 @@ namespace TCSConfigurator.Logic.Communication
                 ts = Common.TickCount - ts;
                 port.DiscardInBuffer();
             }
+            port.Close();
         }
 
         internal static void ClearCommandQueue()
