@@ -41,7 +41,8 @@ namespace TCSConfigurator.Logic
                     // A missing key or value yields "No Entry", which never matches a port name,
                     // so such devices are skipped.
                     var value = RegistryHelper.ReadRegistry(newPath + "\\0000\\Device Parameters", "PortName");
-                    if (value.ToUpper() == comPort.ToUpper())
+                    // An empty PortName reads as null, and that device is skipped too.
+                    if (value != null && value.ToUpper() == comPort.ToUpper())
                     {
                         // This path contains a doubled backslash, unlike the PortName lookup
                         // above.
@@ -69,12 +70,15 @@ namespace TCSConfigurator.Logic
         {
             try
             {
-                string value = Registry.LocalMachine.OpenSubKey(path).GetValue(key).ToString();
-                if (String.IsNullOrEmpty(value))
+                using (RegistryKey subKey = Registry.LocalMachine.OpenSubKey(path))
                 {
-                    return null;
+                    string value = subKey.GetValue(key).ToString();
+                    if (String.IsNullOrEmpty(value))
+                    {
+                        return null;
+                    }
+                    return value;
                 }
-                return value;
             }
             catch (Exception)
             {
@@ -111,9 +115,11 @@ namespace TCSConfigurator.Logic
             try
             {
                 // Creates the key if absent so the writable open below finds it.
-                Registry.LocalMachine.CreateSubKey(path);
-                RegistryKey rKey = Registry.LocalMachine.OpenSubKey(path, true);
-                rKey.SetValue(key, value);
+                Registry.LocalMachine.CreateSubKey(path).Close();
+                using (RegistryKey rKey = Registry.LocalMachine.OpenSubKey(path, true))
+                {
+                    rKey.SetValue(key, value);
+                }
                 return true;
             }
             catch (Exception)

@@ -18,6 +18,8 @@ namespace TCSConfigurator.UI
             {
                 components.Dispose();
             }
+            // The logger outlives this control, so it must not keep calling it.
+            TCSConfigurator.Logic.Logger.Instance.EnableLoggingChanged -= Instance_EnableLoggingChanged;
             base.Dispose(disposing);
         }
 

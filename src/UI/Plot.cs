@@ -10,8 +10,8 @@ namespace TCSConfigurator.UI
   public partial class Plot : UserControl
   {
     /// <summary>
-    /// Cleared by plotInner1_HPositionChanged when the plot moves itself; the next Scroll event is
-    /// then ignored and the flag restored, so that event is not fed back into plotInner1.
+    /// Cleared by plotInner1_HPositionChanged while the plot moves the scroll bar itself, so no
+    /// Scroll event of that move is fed back into plotInner1; restored once the move is done.
     /// </summary>
     bool hUpdateFromMouse = true;
     bool enableLogging;
@@ -122,6 +122,9 @@ namespace TCSConfigurator.UI
       {
         hScrollBar1.Value = plotInner1.HPosition;
       }
+
+      // Setting Value raises no Scroll event, so the user's next scroll must not be ignored.
+      hUpdateFromMouse = true;
     }
 
     public event EventHandler EnableLogChanged;
@@ -164,7 +167,15 @@ namespace TCSConfigurator.UI
       {
         // Logging is switched off before the file's log replaces the current one.
         EnableLogging = false;
-        Log = new Log(ofd.FileName);
+        try
+        {
+          Log = new Log(ofd.FileName);
+        }
+        catch (Exception ex)
+        {
+          // A file that is not a log is reported instead of ending the program.
+          MessageBox.Show(this, ex.Message);
+        }
       }
     }
 

@@ -357,11 +357,11 @@ namespace TCSConfigurator.UI
       // dashed horizontal lines
       for (float y = 0; y < this.GraphHeight; y += this.GraphHeight / 16.0f)
       {
-        e.Graphics.DrawLine(this.dashedPen, 0, y, e.ClipRectangle.Width, y);
+        e.Graphics.DrawLine(this.dashedPen, 0, y, this.Width, y);
       }
 
       // dashed vertical lines
-      for (int x = 0; x < e.ClipRectangle.Width; x += gridSpace)
+      for (int x = 0; x < this.Width; x += gridSpace)
       {
         e.Graphics.DrawLine(this.dashedPen, x, 0, x, this.GraphHeight);
       }
@@ -370,7 +370,7 @@ namespace TCSConfigurator.UI
     void DrawHorizontalAxe(PaintEventArgs e)
     {
       // white rectangle
-      e.Graphics.FillRectangle(Brushes.White, 0, e.ClipRectangle.Height - hAxeMargin, e.ClipRectangle.Width, hAxeMargin);
+      e.Graphics.FillRectangle(Brushes.White, 0, this.Height - hAxeMargin, this.Width, hAxeMargin);
 
       // A label is drawn every labelStep * bigGridSpace = 100 px, and each step adds 0.1 *
       // TimeBase seconds. This matches 100 px = 100 * TimeBase time units, assuming those units
@@ -378,13 +378,13 @@ namespace TCSConfigurator.UI
       float value = StartTimeFrame / 1000.0f;
 
       //labels
-      for (float x = 0; x < e.ClipRectangle.Width; x += labelStep * bigGridSpace)
+      for (float x = 0; x < this.Width; x += labelStep * bigGridSpace)
       {
         string s = value.ToString("0.00");
         // The label is shifted left by about 5 px per character so it sits roughly centred on its
         // grid line.
         int xl = (int)(x - s.Length * 5);
-        e.Graphics.DrawString(s, axeFont, Brushes.Black, xl, e.ClipRectangle.Height - hAxeMargin);
+        e.Graphics.DrawString(s, axeFont, Brushes.Black, xl, this.Height - hAxeMargin);
         value += labelStep * TimeBase;
       }
     }
@@ -636,7 +636,7 @@ namespace TCSConfigurator.UI
         }
         else if (d < 0 && hPosition > 1)
         {
-          hPosition -= timeBase * 8;
+          hPosition = Math.Max(0, hPosition - timeBase * 8);
         }
 
         if (HPositionChanged != null)
