@@ -225,7 +225,7 @@ namespace TCSConfigurator.Logic.Communication
 
                         Common.DebugMsg(string.Format("Trying port {0} speed {1}", portName, baudRate));
                         port.Open();
-                        port.Write(new byte[] { initByte, 0x04, 0x00 }, 0, 3); // hello command
+                        port.Write(new byte[] { initByte, (byte)CommandType.CommandHello, 0x00 }, 0, 3);
                         byte[] reply = new byte[3];
                         // Waits for the hello to leave the driver before the reply timeout starts
                         // counting.
@@ -247,7 +247,7 @@ namespace TCSConfigurator.Logic.Communication
 
                         // Only the start byte and echoed command are checked, not the length or
                         // CRC.
-                        if (reply[0] == initByte && reply[1] == 0x04)
+                        if (reply[0] == initByte && reply[1] == (byte)CommandType.CommandHello)
                         {
                             SerialPort = port;
                             LastUsedSerialPort = portName;
@@ -396,7 +396,7 @@ namespace TCSConfigurator.Logic.Communication
                             else
                             {
                                 // laptimer uses even CRC
-                                if (rxBuffer.ElementAt(1) == 8)
+                                if (rxBuffer.ElementAt(1) == (byte)CommandType.CommandGetLogFrame)
                                 {
                                     cRCmodule = GetCRCEven(rxBuffer.Take(length + 1).ToArray(), length + 1);
                                     if (cRCmodule != rxBuffer.ElementAt(length + 1))

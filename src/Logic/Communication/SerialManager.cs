@@ -40,7 +40,7 @@ namespace TCSConfigurator.Logic.Communication
                 serial.ForcedDelay = 200;
                 // Command 2 takes the offset as one byte, so only offsets up to 255 can be
                 // addressed.
-                var receivedTransmission = serial.WriteToPortSynchronous(new byte[] { 0x02, (byte)offset, (byte)bytesToRead });
+                var receivedTransmission = serial.WriteToPortSynchronous(new byte[] { (byte)CommandType.CommandReadMemory, (byte)offset, (byte)bytesToRead });
                 // A reply holds 4 header bytes, the data and a trailing byte, so a 10-byte block
                 // expects 15 bytes.
                 if (receivedTransmission != null && receivedTransmission.ReceivedBytes.Length == bytesToRead + 5)
@@ -144,7 +144,7 @@ namespace TCSConfigurator.Logic.Communication
             // Raised because the unit takes longer to answer command 5.
             serial.ForcedDelay = 1500;
             // Also sent before a firmware update, so the unit is ready for the bootloader.
-            var receivedTransmission = serial.WriteToPortSynchronous(new byte[] { 0x05 });
+            var receivedTransmission = serial.WriteToPortSynchronous(new byte[] { (byte)CommandType.CommandInitializeSettings });
             bool success = receivedTransmission != null;
             serial.ForcedDelay = originalForcedDelay;
             return success;
@@ -183,7 +183,7 @@ namespace TCSConfigurator.Logic.Communication
                     Common.DebugMsg("Creating log frame with " + lastTransmission.TransmissionId + " Queue length " + serial.ReceivedTransmissions.Count);
                     lastTransId = lastTransmission.TransmissionId;
                     // Frame data starts after the start byte, command and length.
-                    return LogFrame.Create(lastTransmission.ReceivedBytes.Skip(3).Take(LogFrame.FrameLength).ToArray(), 101);
+                    return LogFrame.Create(lastTransmission.ReceivedBytes.Skip(3).Take(LogFrame.FrameLength).ToArray(), LogFrame.LogVersion);
                 }
                 else
                 {
@@ -223,7 +223,7 @@ namespace TCSConfigurator.Logic.Communication
         public static bool ResetDevice()
         {
             Initialize();
-            var receivedTransmission = serial.WriteToPortSynchronous(new byte[] { 0x07 });
+            var receivedTransmission = serial.WriteToPortSynchronous(new byte[] { (byte)CommandType.CommandReset });
             return receivedTransmission != null;
         }
 
