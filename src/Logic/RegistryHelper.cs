@@ -31,7 +31,7 @@ namespace TCSConfigurator.Logic
             try
             {
                 string rootKey = "SYSTEM\\CurrentControlSet\\Enum\\FTDIBUS";
-                string path0 = "\\0000\\Device Parameters";
+                string deviceParametersPath = "\\0000\\Device Parameters";
                 // Throws when the FTDIBUS key is absent; the outer catch turns that into a silent
                 // no-op.
                 var subKeys = Registry.LocalMachine.OpenSubKey(rootKey).GetSubKeyNames();
@@ -46,12 +46,12 @@ namespace TCSConfigurator.Logic
                     {
                         // This path contains a doubled backslash, unlike the PortName lookup
                         // above.
-                        var latency = RegistryHelper.ReadRegistry(newPath + "\\" + path0, "LatencyTimer");
+                        var latency = RegistryHelper.ReadRegistry(newPath + "\\" + deviceParametersPath, "LatencyTimer");
                         // Writes only when the value differs, so repeated calls leave the registry
                         // untouched.
                         if (latency != "2")
                         {
-                            RegistryHelper.EditRegistry(newPath + "\\" + path0, "LatencyTimer", "2");
+                            RegistryHelper.EditRegistry(newPath + "\\" + deviceParametersPath, "LatencyTimer", "2");
                         }
                     }
 

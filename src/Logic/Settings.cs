@@ -202,11 +202,11 @@ namespace TCSConfigurator.Logic
 
             // Bit values match the decode in the constructor; each flag adds a distinct bit, so
             // the sum never exceeds 255.
-            Byte bit = (byte)((UseInjectorsForRPM ? 1 : 0) + (ClutchPullDown ? 2 : 0)
+            Byte flags = (byte)((UseInjectorsForRPM ? 1 : 0) + (ClutchPullDown ? 2 : 0)
                 + (EnableFS ? 4 : 0) + (EnableLC ? 8 : 0) + (InvertClutchLogic ? 16 : 0)
                 + (InvertTCSOutput ? 128 : 0) + (IsFronWheelDrive ? 32 : 0) + (AntiTheftEnabled ? 64 : 0));
 
-            settings.Add(bit);
+            settings.Add(flags);
             settings.Add((byte)RpmInputDivider);
 
             settings.Add((byte)ImpPerRevFL);

@@ -14,10 +14,10 @@ namespace TCSConfigurator.UI
   public partial class PlotInner : UserControl
   {
     readonly Brush dottedBrush = new HatchBrush(HatchStyle.DottedGrid, Color.Gray);
-    readonly Font axeFont = new Font(FontFamily.GenericMonospace, 8, FontStyle.Bold);
+    readonly Font axisFont = new Font(FontFamily.GenericMonospace, 8, FontStyle.Bold);
     Pen dashedPen;
 
-    int hAxeMargin = 20;
+    int hAxisMargin = 20;
     int gridSpace = 20;
     float labelStep = 0.1f;
     int bigGridSpace = 1000;
@@ -55,7 +55,7 @@ namespace TCSConfigurator.UI
     };
 
     int timeBase = 1;
-    long drawHelper = 0;
+    long nextScrollTime = 0;
 
     public Log CurrentLog
     {
@@ -271,7 +271,7 @@ namespace TCSConfigurator.UI
         DrawLines(e);
 
         // draw handlers
-        DrawHorizontalAxe(e);
+        DrawHorizontalAxis(e);
         DrawPointer(e);
 
         // draw legend
@@ -300,7 +300,7 @@ namespace TCSConfigurator.UI
         long count = CurrentLog.Count;
 
 
-        long lastX = -1;
+        long lastPlottedTime = -1;
 
         // The nearest indexes can lie just outside the window, so each frame is range-checked
         // again below.
@@ -318,7 +318,7 @@ namespace TCSConfigurator.UI
 
           // This thins the points: a frame closer than TimeBase time units to the last plotted one
           // is skipped, so zooming out plots fewer points.
-          if (frame.RelativeTimeFrame - lastX < TimeBase)
+          if (frame.RelativeTimeFrame - lastPlottedTime < TimeBase)
           {
             continue;
           }
@@ -337,7 +337,7 @@ namespace TCSConfigurator.UI
             }
           }
 
-          lastX = frame.RelativeTimeFrame;
+          lastPlottedTime = frame.RelativeTimeFrame;
         }
 
         e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
@@ -367,10 +367,10 @@ namespace TCSConfigurator.UI
       }
     }
 
-    void DrawHorizontalAxe(PaintEventArgs e)
+    void DrawHorizontalAxis(PaintEventArgs e)
     {
       // white rectangle
-      e.Graphics.FillRectangle(Brushes.White, 0, this.Height - hAxeMargin, this.Width, hAxeMargin);
+      e.Graphics.FillRectangle(Brushes.White, 0, this.Height - hAxisMargin, this.Width, hAxisMargin);
 
       // A label is drawn every labelStep * bigGridSpace = 100 px, and each step adds 0.1 *
       // TimeBase seconds. This matches 100 px = 100 * TimeBase time units, assuming those units
@@ -384,7 +384,7 @@ namespace TCSConfigurator.UI
         // The label is shifted left by about 5 px per character so it sits roughly centred on its
         // grid line.
         int xl = (int)(x - s.Length * 5);
-        e.Graphics.DrawString(s, axeFont, Brushes.Black, xl, this.Height - hAxeMargin);
+        e.Graphics.DrawString(s, axisFont, Brushes.Black, xl, this.Height - hAxisMargin);
         value += labelStep * TimeBase;
       }
     }
@@ -400,13 +400,13 @@ namespace TCSConfigurator.UI
     void DrawLegend(PaintEventArgs e)
     {
       int horizontalOffset = 205;
-      int verticallOffset = 16;
+      int verticalOffset = 16;
 
       for (int i = 0; i < channels.Length; i++)
       {
         // There is one legend row per channel, 16 px apart, in a column 205 px from the right
         // edge.
-        e.Graphics.DrawString(GetChannelString(channels[i]), legendFont, channels[i].Brush, this.Width - horizontalOffset, i * verticallOffset);
+        e.Graphics.DrawString(GetChannelString(channels[i]), legendFont, channels[i].Brush, this.Width - horizontalOffset, i * verticalOffset);
       }
     }
 
@@ -617,7 +617,7 @@ namespace TCSConfigurator.UI
     {
       get
       {
-        return this.Height - hAxeMargin;
+        return this.Height - hAxisMargin;
       }
     }
 
@@ -678,7 +678,7 @@ namespace TCSConfigurator.UI
     {
       // This is throttled to once per 40 ticks of Common.TickCount, and runs only while the main
       // form is active.
-      if (drawHelper < Common.TickCount)
+      if (nextScrollTime < Common.TickCount)
       {
         if (MainForm.IsActive)
         {
@@ -701,7 +701,7 @@ namespace TCSConfigurator.UI
               HPositionChanged(this, EventArgs.Empty);
             }
           }
-          drawHelper = Common.TickCount + 40;
+          nextScrollTime = Common.TickCount + 40;
         }
       }
     }

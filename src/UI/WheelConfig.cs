@@ -175,16 +175,16 @@ namespace TCSConfigurator.UI
         {
             decimal bestDimension = 0;
             // Starting at 0 lets the first width checked always win the first comparison.
-            double lastRollout = 0;
+            double bestRollout = 0;
 
             // With the designer range this tries 5, 15, 25 and so on up to 355.
             for (decimal i = nudWidth.Minimum; i <= nudWidth.Maximum; i += nudWidth.Increment)
             {
                 double currentRollout = ((double)nudDiameter.Value * 2.54 + (double)i * (double)nudProfile.Value * 2 / 100 / 10) * 3.141592;
-                if (Math.Abs(this.Rollout - currentRollout) < Math.Abs(this.Rollout - lastRollout))
+                if (Math.Abs(this.Rollout - currentRollout) < Math.Abs(this.Rollout - bestRollout))
                 {
                     bestDimension = i;
-                    lastRollout = currentRollout;
+                    bestRollout = currentRollout;
                 }
             }
 

@@ -387,8 +387,8 @@ namespace TCSConfigurator.Logic.Communication
                         else if (rxBuffer.Count >= length + 3) // enough length
                         {
                             // calculate crc over the packet and compare it with the crc byte
-                            byte cRCmodule = GetCRC(rxBuffer.Take(length + 2).ToArray(), length + 2);
-                            if (cRCmodule != rxBuffer.ElementAt(length + 2))
+                            byte crc = GetCRC(rxBuffer.Take(length + 2).ToArray(), length + 2);
+                            if (crc != rxBuffer.ElementAt(length + 2))
                             {
                                 invalidTransmission = true;
                                 Common.DebugMsg("Rollback crc");
@@ -398,8 +398,8 @@ namespace TCSConfigurator.Logic.Communication
                                 // laptimer uses even CRC
                                 if (rxBuffer.ElementAt(1) == (byte)CommandType.CommandGetLogFrame)
                                 {
-                                    cRCmodule = GetCRCEven(rxBuffer.Take(length + 1).ToArray(), length + 1);
-                                    if (cRCmodule != rxBuffer.ElementAt(length + 1))
+                                    crc = GetCRCEven(rxBuffer.Take(length + 1).ToArray(), length + 1);
+                                    if (crc != rxBuffer.ElementAt(length + 1))
                                     {
                                         Common.DebugMsg("Rollback crc2");
                                         invalidTransmission = true;
