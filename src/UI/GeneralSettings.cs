@@ -33,7 +33,7 @@ namespace TCSConfigurator.UI
             SetValueSafe(nudMaxTCSFuelCut, sett.MaxTCSFuelCut);
             // The stored value is in tenths of a millisecond and the box shows milliseconds to one
             // decimal, so 15 shows as 1.5. Get multiplies by 10 to reverse this.
-            SetValueSafe(nudIgnoreInj, (decimal)sett.MinimumInjectionTimeForRPM/10.0M);
+            SetValueSafe(nudIgnoreInj, sett.MinimumInjectionTimeForRPM/10.0M);
             SetValueSafe(nudMaxRPMFuelCut, sett.MaxRPMFuelCut);
 
             // The two clutch flags map to items "0".."3" as a two-bit code: InvertClutchLogic is
@@ -78,8 +78,8 @@ namespace TCSConfigurator.UI
             sett.LaunchControlRPM = (int)nudLaunchRPM.Value;
             sett.FlatShiftRPM = (int)nudFSRPM.Value;
             sett.RpmInputDivider = (int)nudEventsPerRev.Value;
-            sett.MinSlipThreshold = (float)(float)nudMinSlip.Value;
-            sett.MaxSlipThreshold = (float)(float)nudMaxSlip.Value;
+            sett.MinSlipThreshold = (float)nudMinSlip.Value;
+            sett.MaxSlipThreshold = (float)nudMaxSlip.Value;
             sett.InvertClutchLogic = (cmbClutchConfig.SelectedItem == "1" || cmbClutchConfig.SelectedItem == "3");
             sett.ClutchPullDown = (cmbClutchConfig.SelectedItem == "2" || cmbClutchConfig.SelectedItem == "3");
             sett.AfterStartRPM = (int)nudAfterLaunchRPM.Value;

@@ -297,7 +297,6 @@ namespace TCSConfigurator.UI
         int height = this.GraphHeight;
         long startTimeFrame = this.StartTimeFrame;
         long endTimeFrame = this.EndTimeFrame;
-        long count = CurrentLog.Count;
 
 
         long lastPlottedTime = -1;

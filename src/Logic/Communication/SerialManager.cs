@@ -64,8 +64,7 @@ namespace TCSConfigurator.Logic.Communication
             }
             if (availableBytes.Count == Settings.ByteCount)
             {
-                var loadedSettings = new Settings(availableBytes.ToArray()) { Version = versionNumber };
-                return loadedSettings;
+                return new Settings(availableBytes.ToArray()) { Version = versionNumber };
             }
             return null;
         }
@@ -196,7 +195,6 @@ namespace TCSConfigurator.Logic.Communication
 
         public static LogFrame GetFakeLogFrame()
         {
-            var random = new Random();
             return new LogFrame();
         }
 
